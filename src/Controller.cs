@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public abstract class Controller : MonoBehaviour {
+
+    public int id;
+
+}
