@@ -3,7 +3,7 @@ using UnityEngine.Networking;
 
 public abstract class NetworkManager {
 
-    private static bool isAServer = false;
+    private static bool isAServer = System.Array.IndexOf(System.Environment.GetCommandLineArgs(), "-server") >= 0;
     private static bool connectedToServer = false;
     public static NetworkClient networkClient;
 
@@ -14,7 +14,7 @@ public abstract class NetworkManager {
             NetworkServer.RegisterHandler(PacketCode.RequestMessage, Requests.sendMessage);
             NetworkServer.RegisterHandler(PacketCode.RequestMove, Requests.move);
             NetworkServer.RegisterHandler(PacketCode.RequestEVA, Requests.EVA);
-            NetworkServer.Listen(213431);
+            NetworkServer.Listen(21343);
             Log.append("Server up");
         }
         else {
@@ -23,7 +23,7 @@ public abstract class NetworkManager {
             networkClient.RegisterHandler(PacketCode.Message, Actions.writeMessage);
             networkClient.RegisterHandler(PacketCode.Move, Actions.move);
             networkClient.RegisterHandler(PacketCode.EVA, Actions.EVA);
-            networkClient.Connect("127.0.0.1", 213431);
+            networkClient.Connect("127.0.0.1", 21343);
         }
         
     }
@@ -39,6 +39,7 @@ public abstract class NetworkManager {
             }
         }
         else {
+            connectedToServer = true;
             Log.append("Client connected");
             Debug.Log("Connected");
         }
