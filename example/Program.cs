@@ -4,7 +4,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using System.Threading.Tasks;
 using UnityEngine;
 
 GameObject camera = new GameObject("Main Camera");
@@ -37,11 +36,11 @@ gameController.mainCameraNonStatic = camera;
 gameController.templates = templates.transform;
 
 ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
-Task.Run(() => {
+new Thread(() => {
     string typed;
     while ((typed = Console.ReadLine()) != null)
         lines.Enqueue(typed);
-});
+}).Start();
 while (true) {
     bool typedLine = lines.TryDequeue(out string line);
     if (typedLine)

@@ -10,7 +10,7 @@ public class CharController : Controller {
 
     private void Start() {
         rigidbody2d = GetComponent<Rigidbody2D>();
-        GameController.controllers.Add(id, gameObject);
+        GameController.controllers[id] = gameObject;
     }
 
     private void Update() {

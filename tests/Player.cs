@@ -58,13 +58,15 @@ public class Player : IDisposable {
         Assert.True(done());
     }
 
-    public View type(string line) {
-        process.StandardInput.WriteLine(line);
-        string camera;
-        do
-            Assert.True(unread.TryTake(out camera, 10000));
-        while (!camera.StartsWith("camera "));
-        Assert.True(unread.TryTake(out string controller, 10000));
+    public View type(string lines) {
+        process.StandardInput.WriteLine(lines);
+        string camera = null, controller = null;
+        foreach (string line in lines.Split('\n')) {
+            do
+                Assert.True(unread.TryTake(out camera, 10000));
+            while (!camera.StartsWith("camera "));
+            Assert.True(unread.TryTake(out controller, 10000));
+        }
         string[] c = camera.Split(' '), p = controller.Split(' ');
         return new View(number(c[1]), number(c[2]), p[1], number(p[2]), number(p[3]), number(p[4]));
     }
