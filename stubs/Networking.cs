@@ -30,9 +30,17 @@ namespace UnityEngine.Networking {
             writer = new BinaryWriter(stream);
         }
 
-        public void Write(string value) => writer.Write(value);
-        public void Write(float value) => writer.Write(value);
-        public void WritePackedUInt32(uint value) => writer.Write7BitEncodedInt((int)value);
+        public void Write(string value) {
+            writer.Write(value);
+        }
+
+        public void Write(float value) {
+            writer.Write(value);
+        }
+
+        public void WritePackedUInt32(uint value) {
+            writer.Write7BitEncodedInt((int)value);
+        }
 
         public void Write(Vector2 value) {
             writer.Write(value.x);
@@ -47,10 +55,21 @@ namespace UnityEngine.Networking {
             reader = new BinaryReader(new MemoryStream(data));
         }
 
-        public string ReadString() => reader.ReadString();
-        public float ReadSingle() => reader.ReadSingle();
-        public uint ReadPackedUInt32() => (uint)reader.Read7BitEncodedInt();
-        public Vector2 ReadVector2() => new Vector2(reader.ReadSingle(), reader.ReadSingle());
+        public string ReadString() {
+            return reader.ReadString();
+        }
+
+        public float ReadSingle() {
+            return reader.ReadSingle();
+        }
+
+        public uint ReadPackedUInt32() {
+            return (uint)reader.Read7BitEncodedInt();
+        }
+
+        public Vector2 ReadVector2() {
+            return new Vector2(reader.ReadSingle(), reader.ReadSingle());
+        }
     }
 
     public class NetworkMessage {
@@ -168,7 +187,9 @@ namespace UnityEngine.Networking {
         Dictionary<short, NetworkMessageDelegate> handlers = new Dictionary<short, NetworkMessageDelegate>();
         NetworkConnection connection;
 
-        public bool isConnected => connection != null;
+        public bool isConnected {
+            get { return connection != null; }
+        }
 
         public void RegisterHandler(short msgType, NetworkMessageDelegate handler) {
             handlers[msgType] = handler;
@@ -183,6 +204,8 @@ namespace UnityEngine.Networking {
             });
         }
 
-        public bool Send(short msgType, MessageBase msg) => connection.Send(msgType, msg);
+        public bool Send(short msgType, MessageBase msg) {
+            return connection.Send(msgType, msg);
+        }
     }
 }

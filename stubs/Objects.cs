@@ -52,11 +52,21 @@ namespace UnityEngine {
             Engine.objects.Add(this);
         }
 
-        public Transform transform => (Transform)components[0];
-        internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public Transform transform {
+            get { return (Transform)components[0]; }
+        }
 
-        public T AddComponent<T>() where T : Component, new() => (T)add(new T());
-        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        internal bool activeInHierarchy {
+            get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+        }
+
+        public T AddComponent<T>() where T : Component, new() {
+            return (T)add(new T());
+        }
+
+        public T GetComponent<T>() {
+            return components.OfType<T>().FirstOrDefault();
+        }
 
         public void SetActive(bool value) {
             activeSelf = value;
@@ -73,9 +83,17 @@ namespace UnityEngine {
         internal GameObject owner;
         internal bool awoken;
 
-        public GameObject gameObject => owner;
-        public Transform transform => owner.transform;
-        public T GetComponent<T>() => owner.GetComponent<T>();
+        public GameObject gameObject {
+            get { return owner; }
+        }
+
+        public Transform transform {
+            get { return owner.transform; }
+        }
+
+        public T GetComponent<T>() {
+            return owner.GetComponent<T>();
+        }
     }
 
     public class Behaviour : Component {
@@ -92,16 +110,18 @@ namespace UnityEngine {
         Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
 
-        public Transform parent => parentTransform;
+        public Transform parent {
+            get { return parentTransform; }
+        }
 
         public Vector3 position {
-            get => parent == null ? localPosition : parent.position + parent.rotation * localPosition;
-            set => localPosition = parent == null ? value : parent.rotation.inverse * (value - parent.position);
+            get { return parent == null ? localPosition : parent.position + parent.rotation * localPosition; }
+            set { localPosition = parent == null ? value : parent.rotation.inverse * (value - parent.position); }
         }
 
         public Quaternion rotation {
-            get => parent == null ? localRotation : parent.rotation * localRotation;
-            set => localRotation = parent == null ? value : parent.rotation.inverse * value;
+            get { return parent == null ? localRotation : parent.rotation * localRotation; }
+            set { localRotation = parent == null ? value : parent.rotation.inverse * value; }
         }
 
         public void SetParent(Transform newParent) {
@@ -132,8 +152,8 @@ namespace UnityEngine {
         internal List<Collider2D> touching = new List<Collider2D>();
 
         public float rotation {
-            get => transform.rotation.eulerAngles.z;
-            set => transform.rotation = Quaternion.AngleAxis(value, Vector3.forward);
+            get { return transform.rotation.eulerAngles.z; }
+            set { transform.rotation = Quaternion.AngleAxis(value, Vector3.forward); }
         }
 
         public void AddTorque(float torque) {
@@ -164,7 +184,12 @@ namespace UnityEngine {
         public static Dictionary<string, float> axes = new Dictionary<string, float>();
         public static HashSet<string> keysDown = new HashSet<string>();
 
-        public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
-        public static bool GetKeyDown(string name) => keysDown.Contains(name);
+        public static float GetAxis(string axisName) {
+            return axes.GetValueOrDefault(axisName);
+        }
+
+        public static bool GetKeyDown(string name) {
+            return keysDown.Contains(name);
+        }
     }
 }

@@ -79,7 +79,9 @@ public class Player : IDisposable {
         return view;
     }
 
-    static float number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
+    static float number(string text) {
+        return float.Parse(text, CultureInfo.InvariantCulture);
+    }
 
     public void Dispose() {
         process.Kill(true);
