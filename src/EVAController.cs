@@ -26,6 +26,7 @@ public class EVAController : Controller {
                     GameObject charac = GameController.instantiate(TemplateManager.getChar(0), transform.position, transform.rotation.eulerAngles.z);
                     charac.transform.SetParent(large.transform.FindChild("Internals/Characters"));
                     Destroy(gameObject);
+                    break;
                 }
             }
         }

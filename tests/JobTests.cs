@@ -94,6 +94,33 @@ public class JobTests {
     }
 
     [Fact]
+    public void reenterOverTwoShips() {
+        GameController.mainCamera = new GameObject("Main Camera");
+        GameObject templates = new GameObject("Templates");
+        child(child(templates, "Characters"), "char0");
+        child(child(templates, "EVAs"), "eva0");
+        TemplateManager.init(templates.transform);
+        GameObject[] ships = { new GameObject("Ship"), new GameObject("Ship") };
+        foreach (GameObject ship in ships) {
+            ship.AddComponent<LargeSpaceShip>();
+            child(ship, "Collider").AddComponent<PolygonCollider2D>().points = new[] { new Vector2(-1, -1), new Vector2(1, -1), new Vector2(0, 1) };
+            child(child(ship, "Internals"), "Characters");
+        }
+        GameObject suit = new GameObject("eva0(Clone)");
+        suit.AddComponent<EVAController>();
+        suit.AddComponent<Rigidbody2D>();
+        Input.keysDown.Add("space");
+        Engine.Frame();
+        Assert.Single(ships, ship => ship.transform.FindChild("Internals/Characters/char0(Clone)") != null);
+    }
+
+    static GameObject child(GameObject parent, string name) {
+        GameObject obj = new GameObject(name);
+        obj.transform.SetParent(parent.transform);
+        return obj;
+    }
+
+    [Fact]
     public void console() {
         using Player server = Player.server(), a = Player.client();
         a.type("e");
