@@ -2,7 +2,7 @@ using UnityEngine;
 
 public abstract class ModuleController : MonoBehaviour {
 
-    protected UnityEngine.GameObject spaceShip;
+    protected GameObject spaceShip;
     protected GameObject spaceShipCollider;
     protected Rigidbody2D spaceShipColliderRigidbody2d;
     protected CharController charController;
